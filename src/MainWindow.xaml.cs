@@ -41,9 +41,9 @@ namespace DorveTor
         }
 
         /// <summary>
-        /// Wired to KeyDown despite its name; the box applies only when Enter is pressed.
+        /// The box applies only when Enter is pressed.
         /// </summary>
-        private void gain1box_TextChanged(object sender, KeyEventArgs e)
+        private void gain1box_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Return)
             {
@@ -62,7 +62,7 @@ namespace DorveTor
             }
         }
 
-        private void gain2box_TextChanged(object sender, KeyEventArgs e)
+        private void gain2box_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Return)
             {
@@ -77,7 +77,7 @@ namespace DorveTor
             }
         }
 
-        private void gain3box_TextChanged(object sender, KeyEventArgs e)
+        private void gain3box_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Return)
             {
@@ -92,7 +92,7 @@ namespace DorveTor
             }
         }
 
-        private void gain4box_TextChanged(object sender, KeyEventArgs e)
+        private void gain4box_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Return)
             {
