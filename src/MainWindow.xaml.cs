@@ -228,7 +228,7 @@ namespace DorveTor
             SetSerialNumber.Start();
         }
 
-        private void textBox_TextChanged_1(object sender, TextChangedEventArgs e)
+        private void textBox_TextChanged(object sender, TextChangedEventArgs e)
         {
             SerialString = textBox.Text;
         }
