@@ -233,7 +233,7 @@ namespace DorveTor
             SerialString = textBox.Text;
         }
 
-        private void cb_Address_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        private void comboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             TuningName = ((ComboBoxItem)comboBox.SelectedItem).Content.ToString();
             // Each item's content must match a case exactly; an unmatched item leaves lspType at
